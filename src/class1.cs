@@ -301,7 +301,7 @@ namespace wendan
         //文件下载
         public static void downfile(string id)
         {
-            string sql = "SELECT * FROM T_File  WHERE id=" + id;
+            string sql = "SELECT * FROM File  WHERE id=" + id;
             OleDbDataAdapter da = new OleDbDataAdapter(sql, conn());
             DataSet ds = new DataSet();
 
