@@ -1,8 +1,10 @@
 // Stand-in for Microsoft's Jet OLE DB 4.0 provider (System.Data.OleDb): Jet is a Windows engine, and
 // Mono's own System.Data.OleDb is not implemented. It has only the members that src/ calls. The Data
 // Source file is opened as a SQLite database through Mono.Data.Sqlite; where it is missing, it is made
-// from the .sql file of the same name beside it. The password is not checked: SQLite has none.
+// from the .sql file of the same name beside it. The password is not checked: SQLite has none. Where the
+// Extended Properties name Excel, the file is an Excel 97-2003 workbook, read through ExcelDataReader.
 using System.IO;
+using ExcelDataReader;
 using Mono.Data.Sqlite;
 
 namespace System.Data.OleDb
@@ -10,6 +12,7 @@ namespace System.Data.OleDb
     class OleDbConnection
     {
         internal string lujing;
+        internal bool excel;
         internal SqliteConnection sqlite;
 
         public OleDbConnection(string connStr)
@@ -18,6 +21,7 @@ namespace System.Data.OleDb
             {
                 string[] zhi = bufen.Split(new[] { '=' }, 2);
                 if (zhi[0].Trim() == "Data Source") lujing = zhi[1].Trim().Trim('\'').Replace('\\', '/');
+                if (zhi[0].Trim() == "Extended Properties") excel = zhi[1].Contains("Excel");
             }
         }
 
@@ -101,9 +105,34 @@ namespace System.Data.OleDb
 
         public int Fill(DataSet ds, string biao)
         {
+            if (SelectCommand.Connection.excel) return excel(ds, biao);
             using (SqliteDataAdapter da = new SqliteDataAdapter(SelectCommand.zhunbei())) return da.Fill(ds, biao);
         }
 
         public void Dispose() { }
+
+        // the sheet named in "[name$]" of the SELECT; its first row gives the column names (HDR=Yes)
+        int excel(DataSet ds, string biao)
+        {
+            string sql = SelectCommand.sqlite.CommandText;
+            int kai = sql.IndexOf('[') + 1;
+            string sheet = sql.Substring(kai, sql.IndexOf("$]") - kai);
+            DataTable t = ds.Tables.Add(biao);
+            using (FileStream fs = File.OpenRead(SelectCommand.Connection.lujing))
+            using (IExcelDataReader dr = ExcelReaderFactory.CreateBinaryReader(fs))
+            {
+                while (dr.Name != sheet)
+                    if (!dr.NextResult()) throw new InvalidOperationException("'" + sheet + "$' is not a valid name");
+                dr.Read();
+                for (int i = 0; i < dr.FieldCount; i++) t.Columns.Add(Convert.ToString(dr.GetValue(i)), typeof(object));
+                while (dr.Read())
+                {
+                    object[] hang = new object[dr.FieldCount];
+                    dr.GetValues(hang);
+                    t.Rows.Add(hang);
+                }
+            }
+            return t.Rows.Count;
+        }
     }
 }
