@@ -23,7 +23,8 @@ namespace wendan
         {
             string sql = "SELECT * FROM mulu";
             DataSet ds = new DataSet();
-            OleDbDataAdapter da = new OleDbDataAdapter(sql, conn());
+            using OleDbConnection lianjie = conn();
+            OleDbDataAdapter da = new OleDbDataAdapter(sql, lianjie);
             da.Fill(ds, "aaa");
             return ds;
         }
@@ -32,7 +33,8 @@ namespace wendan
         {
             string sql = "SELECT id as 序号,title as 主题,WriteTime as 加入时间,data,typeid1 FROM " + biao + " " + str;
             DataSet ds = new DataSet();
-            OleDbDataAdapter da = new OleDbDataAdapter(sql, conn());
+            using OleDbConnection lianjie = conn();
+            OleDbDataAdapter da = new OleDbDataAdapter(sql, lianjie);
             da.Fill(ds, "aaa");
             return ds;
         }
@@ -42,7 +44,8 @@ namespace wendan
         {
             string sql = str;
             DataSet ds = new DataSet();
-            OleDbDataAdapter da = new OleDbDataAdapter(sql, conn());
+            using OleDbConnection lianjie = conn();
+            OleDbDataAdapter da = new OleDbDataAdapter(sql, lianjie);
             da.Fill(ds, "aaa");
             return ds;
         }
@@ -51,7 +54,8 @@ namespace wendan
         {
             string sql = "SELECT max(zimu) FROM mulu";
             DataSet ds = new DataSet();
-            OleDbDataAdapter da = new OleDbDataAdapter(sql, conn());
+            using OleDbConnection lianjie = conn();
+            OleDbDataAdapter da = new OleDbDataAdapter(sql, lianjie);
             da.Fill(ds, "aaa");
             if (ds.Tables[0].Rows[0][0].ToString() == "") return 0;
             else return Convert.ToInt32(ds.Tables[0].Rows[0][0].ToString());
@@ -60,7 +64,8 @@ namespace wendan
         {
             string sql = "SELECT * FROM mulu where zhumu = " + note;
             DataSet ds = new DataSet();
-            OleDbDataAdapter da = new OleDbDataAdapter(sql, conn());
+            using OleDbConnection lianjie = conn();
+            OleDbDataAdapter da = new OleDbDataAdapter(sql, lianjie);
             da.Fill(ds, "aa");
             return ds;
         }
@@ -69,7 +74,8 @@ namespace wendan
         {
             string sql = "SELECT * FROM mulu ";
             DataSet ds = new DataSet();
-            OleDbDataAdapter da = new OleDbDataAdapter(sql, conn());
+            using OleDbConnection lianjie = conn();
+            OleDbDataAdapter da = new OleDbDataAdapter(sql, lianjie);
             da.Fill(ds, "aa");
             return ds;
         }
@@ -77,7 +83,8 @@ namespace wendan
         {
             string sql = "SELECT * FROM " + biao + " where zixiangid = ? ";
             DataSet ds = new DataSet();
-            OleDbDataAdapter da = new OleDbDataAdapter(sql, conn());
+            using OleDbConnection lianjie = conn();
+            OleDbDataAdapter da = new OleDbDataAdapter(sql, lianjie);
             da.SelectCommand.Parameters.AddWithValue("?", note);
             da.Fill(ds, "aa");
             return ds;
@@ -110,7 +117,8 @@ namespace wendan
                 shuju = shuju.Substring(0, shuju.Length - 1);
                 string sql = "INSERT INTO " + TABLENAME + " ("+ zhiduan +")values (" + shuju+ ")";
 
-                OleDbCommand PreStat = new OleDbCommand(sql, conn());
+                using OleDbConnection lianjie = conn();
+                OleDbCommand PreStat = new OleDbCommand(sql, lianjie);
                 foreach (string zhi in canshu) PreStat.Parameters.AddWithValue("?", zhi);
 
                 OleDbTransaction OleDBTransaction = PreStat.Connection.BeginTransaction();
@@ -147,7 +155,7 @@ namespace wendan
             {
                 for (int j = 0; j < dg.Rows.Count; j++)
                 {
-                    if (dg.Rows[j].Cells[0].Value.ToString()!="")
+                    if (dg.Rows[j].Cells[0].Value + "" != "")
                     {
                         for (int k = 0 ; k < ZHIDUAN.Length ;k++)
                         {
@@ -159,7 +167,7 @@ namespace wendan
                             }else
                             {
                                 zhiduan = zhiduan + ZHIDUAN[k] + ",";
-                                canshu.Add(dg.Rows[j].Cells[k].Value.ToString());
+                                canshu.Add(dg.Rows[j].Cells[k].Value + "");
                                 shuju = shuju + "?,";
                             }
                             
@@ -169,7 +177,8 @@ namespace wendan
                         shuju = shuju.Substring(0, shuju.Length - 1);
                         string sql = "INSERT INTO " + TABLENAME + " ("+ zhiduan +")values (" + shuju+ ")";
 
-                        OleDbCommand PreStat = new OleDbCommand(sql, conn());
+                        using OleDbConnection lianjie = conn();
+                        OleDbCommand PreStat = new OleDbCommand(sql, lianjie);
                         foreach (string zhi in canshu) PreStat.Parameters.AddWithValue("?", zhi);
 
                         OleDbTransaction OleDBTransaction = PreStat.Connection.BeginTransaction();
@@ -239,7 +248,8 @@ namespace wendan
                         shuju = shuju.Substring(0, shuju.Length - 1);
                         string sql = "INSERT INTO " + TABLENAME + " (" + zhiduan + ")values (" + shuju + ")";
                 
-                        OleDbCommand PreStat = new OleDbCommand(sql, conn());
+                        using OleDbConnection lianjie = conn();
+                        OleDbCommand PreStat = new OleDbCommand(sql, lianjie);
                         foreach (string zhi in canshu) PreStat.Parameters.AddWithValue("?", zhi);
 
                         OleDbTransaction OleDBTransaction = PreStat.Connection.BeginTransaction();
@@ -284,7 +294,8 @@ namespace wendan
                 }
                 string sql = "INSERT INTO File  ( RecordID, FileName, FileType,FileSize,FileOLE )  VALUES ("+ RecordID + ",@FileName,@FileType,'" + file.Length + "',@FileData)";
                 
-                OleDbCommand cmd = new OleDbCommand(sql, conn());
+                using OleDbConnection lianjie = conn();
+                OleDbCommand cmd = new OleDbCommand(sql, lianjie);
                 cmd.Parameters.AddWithValue("@FileName", file.Name);
                 cmd.Parameters.AddWithValue("@FileType", type);
                 cmd.Parameters.AddWithValue("@FileData", img);
@@ -302,7 +313,8 @@ namespace wendan
         public static void downfile(string id)
         {
             string sql = "SELECT * FROM File  WHERE id=" + id;
-            OleDbDataAdapter da = new OleDbDataAdapter(sql, conn());
+            using OleDbConnection lianjie = conn();
+            OleDbDataAdapter da = new OleDbDataAdapter(sql, lianjie);
             DataSet ds = new DataSet();
 
             byte[] img = null;
@@ -330,7 +342,7 @@ namespace wendan
                 }
                 else
                 {
-                    using (FileStream str = file.OpenWrite())
+                    using (FileStream str = file.Create())
                     {
                         str.Write(img, 0, img.Length);
                     }
@@ -341,13 +353,14 @@ namespace wendan
         public static byte[] down(string id)
         {
             string sql = "SELECT * FROM File  WHERE RecordID=" + id;
-            OleDbDataAdapter da = new OleDbDataAdapter(sql, conn());
+            using OleDbConnection lianjie = conn();
+            OleDbDataAdapter da = new OleDbDataAdapter(sql, lianjie);
             DataSet ds = new DataSet();
 
             byte[] img = null;
 
             da.Fill(ds, "baobiao");
-            string filename = Application.StartupPath + "\\" + ds.Tables[0].Rows[0]["filename"].ToString();
+            string filename = ds.Tables[0].Rows.Count == 0 ? null : Application.StartupPath + "\\" + ds.Tables[0].Rows[0]["filename"].ToString();
 
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
@@ -366,7 +379,8 @@ namespace wendan
             {
                 string sql = " UPDATE " + str;
 
-                OleDbCommand PreStat = new OleDbCommand(sql, conn());
+                using OleDbConnection lianjie = conn();
+                OleDbCommand PreStat = new OleDbCommand(sql, lianjie);
 
                 OleDbTransaction OleDBTransaction = PreStat.Connection.BeginTransaction();
 
@@ -389,7 +403,8 @@ namespace wendan
             {
                 string sql = "DELETE FROM " + biao + " WHERE id= " + wendangid;
                 if (biao == "File") sql = "DELETE FROM " + biao + " WHERE RecordID= " + wendangid;
-                OleDbCommand PreStat = new OleDbCommand(sql, conn());
+                using OleDbConnection lianjie = conn();
+                OleDbCommand PreStat = new OleDbCommand(sql, lianjie);
 
                 OleDbTransaction OleDBTransaction = PreStat.Connection.BeginTransaction();
 
@@ -420,7 +435,8 @@ namespace wendan
             }
             zhi = zhi.Substring(0, zhi.Length- 1);
             string sql = " UPDATE " + biaoming + " SET " + zhi + " where id=" +  dg.Cells[6].Value.ToString() +"";
-            OleDbCommand PreStat = new OleDbCommand(sql, conn());
+            using OleDbConnection lianjie = conn();
+            OleDbCommand PreStat = new OleDbCommand(sql, lianjie);
             foreach (string zhi1 in canshu) PreStat.Parameters.AddWithValue("?", zhi1);
             OleDbTransaction OleDBTransaction = PreStat.Connection.BeginTransaction();
             PreStat.Transaction = OleDBTransaction;

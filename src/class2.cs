@@ -52,9 +52,7 @@ namespace wendan
         public static string[] getzhiduan(Panel groupBox1)//获取所有文本相框控件的名称
         {
 
-            // Room for fifteen names only; a sixteenth text box throws IndexOutOfRangeException,
-            // and fewer leave the trailing entries null.
-            string[] str = new string[15];
+            string[] str = new string[groupBox1.Controls.Count];
             int a = 0;
             foreach (Control c in groupBox1.Controls)//获取文件库内所有文本框的名称
             {
@@ -72,7 +70,7 @@ namespace wendan
         public static string[] GETSHUJU(Panel groupBox1)//获取所有文本框的内容
         {
 
-            string[] str = new string[15];
+            string[] str = new string[groupBox1.Controls.Count];
             int a = 0;
             foreach (Control c in groupBox1.Controls)//获取文件库内所有文本框的数据
             {

@@ -9,7 +9,7 @@ using Mono.Data.Sqlite;
 
 namespace System.Data.OleDb
 {
-    class OleDbConnection
+    class OleDbConnection : IDisposable
     {
         internal string lujing;
         internal bool excel;
@@ -37,6 +37,8 @@ namespace System.Data.OleDb
         {
             if (sqlite != null) sqlite.Close();
         }
+
+        public void Dispose() { Close(); }
 
         public OleDbTransaction BeginTransaction()
         {

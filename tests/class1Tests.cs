@@ -20,7 +20,7 @@ namespace wendan
 
         static DataGridView biaoge(params string[][] hangs)
         {
-            DataGridView dg = new DataGridView { AllowUserToAddRows = false };
+            DataGridView dg = new DataGridView();
             for (int i = 0; i < hangs[0].Length; i++) dg.Columns.Add("c" + i, "c" + i);
             foreach (string[] h in hangs) dg.Rows.Add(h);
             return dg;
@@ -83,13 +83,13 @@ namespace wendan
         {
             class3.riqi = "2026-12-15";
             string[] zhiduan = { "title", "data", "riqi" };
-            DataGridView dg = biaoge(new[] { "a", "x", "" }, new[] { "", "y", "" }, new[] { "c", "z", "" });
+            DataGridView dg = biaoge(new[] { "a", "x", "" }, new[] { "", "y", "" }, new[] { "c", null, "" });
 
             Assert.True(class1.inse("wendang", "5", zhiduan, dg));
             Assert.True(class1.inse1("wendang", "", zhiduan, dg.Rows[1]));
 
             DataRowCollection rs = hang("SELECT title, data, riqi, zixiangid FROM wendang ORDER BY id");
-            Assert.Equal(new[] { "a|x|2026-12-15|5", "c|z|2026-12-15|5", "|y|2026-12-15|" },
+            Assert.Equal(new[] { "a|x|2026-12-15|5", "c||2026-12-15|5", "|y|2026-12-15|" },
                 rs.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)));
         }
 
@@ -101,7 +101,7 @@ namespace wendan
             wendang("b", "1");
 
             Assert.True(class1.updata("wendang SET title = 'c' WHERE id = 1"));
-            Assert.False(class1.updata("meiyou SET title = 'c'"));
+            Assert.False(class1.updata("wendang SET id = 2 WHERE id = 1"));
             DataGridView dg = biaoge(new[] { "d", "nr", "", "", "", "", "2" });
             Assert.True(class1.updata1("wendang", new[] { "title", "data" }, dg.Rows[0]));
 
@@ -136,13 +136,14 @@ namespace wendan
             string fujian = Path.Combine(Path.GetTempPath(), "fujian.bin");
             string xiazai = Path.Combine(Application.StartupPath, "fujian.bin");
             File.WriteAllBytes(fujian, nr);
-            File.Delete(xiazai);
+            File.WriteAllBytes(xiazai, new byte[9]);
 
             class1.shangchuan(fujian, "3", "bin");
 
             DataRow r = hang("SELECT * FROM File").Cast<DataRow>().Single();
             Assert.Equal("3|fujian.bin|bin|4", string.Join("|", r["RecordID"], r["FileName"], r["FileType"], r["FileSize"]));
             Assert.Equal(nr, class1.down("3"));
+            Assert.Null(class1.down("4"));
             class1.downfile(r["id"].ToString());
             Assert.Equal(nr, File.ReadAllBytes(xiazai));
         }

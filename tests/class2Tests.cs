@@ -45,7 +45,9 @@ namespace wendan
 
             Assert.Equal(new[] { "title", "data", null }, zhiduan.Take(3));
             Assert.Equal(new[] { "it////s", "nr", null }, shuju.Take(3));
-            Assert.Equal(15, zhiduan.Length);
+            while (p.Controls.Count < 17) p.Controls.Add(new TextBox { Name = "t" });
+            Assert.Equal("t", class2.getzhiduan(p)[15]);
+            Assert.Equal("", class2.GETSHUJU(p)[15]);
         }
     }
 }
