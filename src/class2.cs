@@ -23,11 +23,11 @@ namespace wendan
             {
                 // Control.ToString() returns the type's full name, so "TextBox" sits past position
                 // zero for standard text boxes and combo boxes.
-                if (c.Controls.Owner.ToString().IndexOf("TextBox") > 0)
+                if (c.ToString().IndexOf("TextBox") > 0)
                 {
                     c.Text = "";
                 }
-                if (c.Controls.Owner.ToString().IndexOf("ComboBox") > 0)
+                if (c.ToString().IndexOf("ComboBox") > 0)
                 {
                     c.Text = "";
                 }
@@ -56,9 +56,9 @@ namespace wendan
             int a = 0;
             foreach (Control c in groupBox1.Controls)//获取文件库内所有文本框的名称
             {
-                if (c.Controls.Owner.ToString().IndexOf("TextBox") > 0)
+                if (c.ToString().IndexOf("TextBox") > 0)
                 {
-                    str[a] = c.Name.ToString();
+                    str[a] = c.Name;
                     a++;
                 }
 
@@ -74,7 +74,7 @@ namespace wendan
             int a = 0;
             foreach (Control c in groupBox1.Controls)//获取文件库内所有文本框的数据
             {
-                if (c.Controls.Owner.ToString().IndexOf("TextBox") > 0)
+                if (c.ToString().IndexOf("TextBox") > 0)
                 {
                     // Single quotes become "////" before the text is returned; a caller reading
                     // the data back must reverse this itself.
