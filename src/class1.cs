@@ -290,7 +290,7 @@ namespace wendan
                 using (FileStream str = file.OpenRead())
                 {
                     img = new byte[file.Length];
-                    Int32 lBytesRead = str.Read(img, 0, (Int32)file.Length);
+                    str.Read(img, 0, (Int32)file.Length);
                 }
                 string sql = "INSERT INTO File  ( RecordID, FileName, FileType,FileSize,FileOLE )  VALUES ("+ RecordID + ",@FileName,@FileType,'" + file.Length + "',@FileData)";
                 
@@ -333,19 +333,9 @@ namespace wendan
             if (img != null)
             {
                 FileInfo file = new FileInfo(filename);
-                if (!file.Exists)
+                using (FileStream str = file.Create())
                 {
-                    using (FileStream str = file.Create())
-                    {
-                        str.Write(img, 0, img.Length);
-                    }
-                }
-                else
-                {
-                    using (FileStream str = file.Create())
-                    {
-                        str.Write(img, 0, img.Length);
-                    }
+                    str.Write(img, 0, img.Length);
                 }
             }
         }
@@ -360,8 +350,6 @@ namespace wendan
             byte[] img = null;
 
             da.Fill(ds, "baobiao");
-            string filename = ds.Tables[0].Rows.Count == 0 ? null : Application.StartupPath + "\\" + ds.Tables[0].Rows[0]["filename"].ToString();
-
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
                 if (dr["FileOLE"] != DBNull.Value)
@@ -434,7 +422,7 @@ namespace wendan
                 }
             }
             zhi = zhi.Substring(0, zhi.Length- 1);
-            string sql = " UPDATE " + biaoming + " SET " + zhi + " where id=" +  dg.Cells[6].Value.ToString() +"";
+            string sql = " UPDATE " + biaoming + " SET " + zhi + " where id=" +  dg.Cells[6].Value.ToString();
             using OleDbConnection lianjie = conn();
             OleDbCommand PreStat = new OleDbCommand(sql, lianjie);
             foreach (string zhi1 in canshu) PreStat.Parameters.AddWithValue("?", zhi1);
